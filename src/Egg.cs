@@ -9,6 +9,11 @@ public class Egg : MonoBehaviour
 {
     private bool checkColliderWithFloor;
 
+    void OnEnable()
+    {
+        init();
+    }
+
     void init()
     {
         checkColliderWithFloor = false;

@@ -123,6 +123,8 @@ public class Fruits : MonoBehaviour
         spawnPool.Despawn(transform);
 
         healthyUI.AddAFruit();
+        GameCommonVar.getGameManager().AddScore(getScore(mFruitsType));
+        startFlyAnimation();
     }
 
 
@@ -130,8 +132,8 @@ public class Fruits : MonoBehaviour
     {
         var spawnPool = PathologicalGames.PoolManager.Pools["SpritPool"];
         Transform tf = spawnPool.Spawn(flySorce);
-        tf.parent = transform.parent;
+        // The fruit's holder is hidden once it is eaten, so the flying score goes beside it.
+        tf.parent = transform.parent.parent;
         tf.transform.position = transform.position;
-        tf.localPosition = transform.localPosition;
     }
 }

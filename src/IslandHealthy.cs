@@ -51,4 +51,25 @@ public class IslandHealthy : SimpleHealth
     {
         isCanDamage = true;
     }
+
+    /// <summary>
+    /// A fruit gives one life back, up to maxHealth.
+    /// </summary>
+    public void addALife()
+    {
+        int pre = health;
+        health = Mathf.Min(health + 1, maxHealth);
+        if (healthBar != null)
+        {
+            healthBar.AnimateHealthChange(pre, health);
+        }
+    }
+
+    /// <summary>
+    /// Sent by DoZeroHealthAction: the run ends.
+    /// </summary>
+    void Died()
+    {
+        GameCommonVar.getGameManager().OnCharacterDied();
+    }
 }

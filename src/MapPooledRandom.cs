@@ -77,6 +77,7 @@ public class MapPooledRandom : MonoBehaviour
                 emn.SetActive(true);
                 Vector3 pos = emn.transform.localPosition;
                 pos.Set(UnityEngine.Random.Range(PADDING, fragmentLenth), emn.transform.localPosition.y, emn.transform.localPosition.z);
+                emn.transform.localPosition = pos;
                 enemyCount++;
             }
             else
@@ -110,6 +111,7 @@ public class MapPooledRandom : MonoBehaviour
                 emn.SetActive(true);
                 Vector3 pos = emn.transform.localPosition;
                 pos.Set(UnityEngine.Random.Range(PADDING, fragmentLenth), emn.transform.localPosition.y, emn.transform.localPosition.z);
+                emn.transform.localPosition = pos;
                 enemyCount++;
             }
             else
@@ -130,6 +132,7 @@ public class MapPooledRandom : MonoBehaviour
                     emn.SetActive(true);
                     Vector3 pos = emn.transform.localPosition;
                     pos.Set(UnityEngine.Random.Range(PADDING, fragmentLenth), emn.transform.localPosition.y, emn.transform.localPosition.z);
+                    emn.transform.localPosition = pos;
                     enemyCount++;
                 }
             }
@@ -143,6 +146,7 @@ public class MapPooledRandom : MonoBehaviour
                     Vector3 pos = emn.transform.localPosition;
                     pos.Set(UnityEngine.Random.Range(PADDING, fragmentLenth), emn.transform.localPosition.y,
                         emn.transform.localPosition.z);
+                    emn.transform.localPosition = pos;
                     enemyCount++;
                 }
             }

@@ -14,6 +14,6 @@ public class Shoot_Axe : MonoBehaviour {
 	}
 	
 	protected void PlayEffectHit() {
-		
+		particleSystemHited.Play();
 	}
 }

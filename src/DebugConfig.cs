@@ -1,0 +1,4 @@
+public class DebugConfig {
+	// Unlocks every character and stops the life drain when true.
+	public static bool DEBUG = false;
+}
