@@ -36,7 +36,7 @@ namespace UnityEngine
         {
             Component c = (Component)MemberwiseClone();
             MonoBehaviour mb = c as MonoBehaviour;
-            if (mb != null) mb.awoken = mb.started = false;
+            if (mb != null) mb.awoken = mb.started = mb.enabledSent = false;
             return c;
         }
     }
