@@ -71,12 +71,13 @@ public static class Program
                 break;
             case "enter":
                 GameObject other = GameObject.Find(words[1]);
-                if (other == null || other.GetComponent<Collider>() == null)
+                Collider entering = other == null ? null : other.GetComponent<Collider>();
+                if (entering == null)
                 {
                     Console.WriteLine("? " + line + ": no active collider " + words[1]);
                     return;
                 }
-                target.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
+                target.SendMessage("OnTriggerEnter", entering);
                 break;
             case "bump":
                 CollisionDirection side;

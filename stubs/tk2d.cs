@@ -18,12 +18,13 @@ public class tk2dSprite : MonoBehaviour
 
     public void SetSprite(string frameName)
     {
-        if (GetSpriteIdByName(frameName) < 0)
+        int id = GetSpriteIdByName(frameName);
+        if (id < 0)
         {
             Debug.LogError("tk2dSprite " + name + ": no frame " + frameName);
             return;
         }
-        spriteId = GetSpriteIdByName(frameName);
+        spriteId = id;
         Console.WriteLine("frame " + name + ": " + frameName);
     }
 
