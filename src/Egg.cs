@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -43,7 +44,8 @@ public class Egg : MonoBehaviour
     {
         yield return new WaitForSeconds(1.1f);
 
-        foreach (Transform child in transform)
+        // The children are walked from a copy, since moving one up takes it out of the egg's list.
+        foreach (Transform child in transform.Cast<Transform>().ToArray())
         {
             // Children are moved up to the parent before the egg is deactivated, so they stay
             // active once it is hidden.

@@ -17,6 +17,7 @@ public class ReadyUIManager : MonoBehaviour {
 	private Transform mHand;
 	private Transform mTap;
 	private Transform mButton;
+	private Vector3 mHandPosition;
 	/// <summary>
 	/// Tracks the character being browsed, which may be locked and so differ from the current one.
 	/// </summary>
@@ -44,9 +45,10 @@ public class ReadyUIManager : MonoBehaviour {
 	{
 		if (mHand != null)
 		{
-			// Stops the looping tweens and restores scale, since ScaleFrom leaves the hand
-			// mid-scale when interrupted.
+			// Stops the looping tweens and restores position and scale, since the tweens leave
+			// the hand mid-bob and mid-scale when interrupted.
 			iTween.Stop(mHand.gameObject);
+			mHand.position = mHandPosition;
 			mHand.localScale = new Vector3(1,1,1);
 		}	
 	}
@@ -55,6 +57,7 @@ public class ReadyUIManager : MonoBehaviour {
 	{
 		if (mHand != null)
 		{
+			mHandPosition = mHand.position;
 			System.Collections.Hashtable tweenHash = new System.Collections.Hashtable();
 			// Bobs the hand 0.3 units up and back once per second, in world space.
 			tweenHash.Add("y", mHand.position.y + 0.3f);

@@ -8,7 +8,7 @@ public class RedBreakAnimation : Platform
     public bool isActive = true;
 
     
-    private static Transform s_transform;
+    private Transform s_transform;
 
     public override void DoAction(RaycastCollider collider, RaycastCharacterController character)
     {
@@ -47,8 +47,6 @@ public class RedBreakAnimation : Platform
         PathologicalGames.SpawnPool sharedSpwan = PathologicalGames.PoolManager.Pools["SpritPool"];
         
         Transform spwanTran = sharedSpwan.Spawn(randomThingPrefab);
-        // s_transform is static, so two bricks breaking within 0.2 seconds share the later one's
-        // position.
         spwanTran.position = s_transform.position;
         spwanTran.parent = s_transform.parent;
 

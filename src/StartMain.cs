@@ -19,9 +19,8 @@ public class StartMain : MonoBehaviour {
 	
 	void Update() {
 		if (Application.platform == RuntimePlatform.Android) {
-			// GetKey fires on every frame the key is held, so unityAskBack can be called
-			// repeatedly.
-			if (Input.GetKey(KeyCode.Escape)) {
+			// GetKeyDown fires once a press, so a held key asks only once.
+			if (Input.GetKeyDown(KeyCode.Escape)) {
 				AndroidBridge.unityAskBack();
 			}
 		}

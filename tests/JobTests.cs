@@ -9,12 +9,12 @@ public class JobTests
     [Fact]
     public void StartScreenReportsAndOpensTheReadyScreen()
     {
-        string seen = Game.Play("click more\nclick rate\nclick rank\nback\nclick start");
+        string seen = Game.Play("click more\nclick rate\nclick rank\nback\nback\nback\nclick start");
         Assert.Contains("call SocialBridge.reportScore(-1, False)\ncall AndroidBridge.unityStartMain()", seen);
         Assert.Contains("call SocialBridge.MyMoreGame()", seen);
         Assert.Contains("call SocialBridge.RateMe()", seen);
         Assert.Contains("call SocialBridge.ShowLeaderboard()", seen);
-        Assert.Contains("call AndroidBridge.unityAskBack()", seen);
+        Assert.Single(Regex.Matches(seen, "call AndroidBridge.unityAskBack"));
         Assert.Contains("sound play start", seen);
         Assert.False(Game.Find("startUI").activeSelf);
         Assert.True(Game.Find("readyUI").activeSelf);
@@ -178,9 +178,13 @@ public class JobTests
     {
         Game.Play("click start\nclick tap\nwait 1");
         Assert.Equal(1f, Game.Find("egg").transform.position.y);
+        GameObject shell = new GameObject("shell");
+        shell.transform.parent = Game.Find("egg").transform;
+        shell.SetActive(false);
         string seen = Game.Then("enter HitBox egg\nwait 1.2");
         Assert.Contains("log OnTriggerEnter with egg", seen);
         Assert.False(Game.Find("egg").activeSelf);
+        Assert.True(shell.activeInHierarchy);
         Game.Then("enter HitBox eggAxe\nclick axeButton\nwait 0.1");
         GameObject axe = GameObject.Find("axe(Clone)");
         float x = axe.transform.position.x;
@@ -197,15 +201,19 @@ public class JobTests
     {
         Game.Play("click start\nclick tap");
         Game.Get<RandomPopup>("brickGroup").myPopupType = RandomPopup.popupType.axe;
+        GameObject second = UnityEngine.Object.Instantiate(Game.Find("brickGroup"));
+        second.transform.position = new Vector3(40, 3, 0);
         string seen = Game.Then("bump redBrick above");
         Assert.DoesNotContain("up_brick", seen);
-        seen = Game.Then("bump redBrick below");
+        seen = Game.Then("bump redBrick below\nbump redBrick below");
         Assert.Contains("sound play up_brick", seen);
         Assert.False(Game.Find("redBrick").activeSelf);
         GameObject pieces = GameObject.Find("brickPieces(Clone)");
         seen = Game.Then("wait 0.3");
         Assert.Contains("frame prop(Clone): axe", seen);
         GameObject prop = GameObject.Find("prop(Clone)");
+        Assert.Equal(25f, prop.transform.position.x);
+        Assert.Equal(40f, second.transform.GetChild(1).position.x);
         Assert.True(prop.transform.position.y > 3.2f);
         Assert.NotEqual(pieces.transform.GetChild(0).position.x, pieces.transform.GetChild(1).position.x);
         Game.Then("wait 1.5");

@@ -102,8 +102,9 @@ namespace UnityEngine
 
     public static class Input
     {
-        internal static KeyCode held = KeyCode.None;
+        internal static KeyCode held = KeyCode.None, heldBefore = KeyCode.None;
 
         public static bool GetKey(KeyCode key) { return key == held; }
+        public static bool GetKeyDown(KeyCode key) { return key == held && key != heldBefore; }
     }
 }
