@@ -36,11 +36,11 @@ public class Egg : MonoBehaviour
             rigidbody.AddForce(new Vector3(20f, 20f, 0f), ForceMode.Impulse);
             checkColliderWithFloor = true;
             collider.isTrigger = false;
-            StartCoroutine(DoEnnableCollider());
+            StartCoroutine(DoEnableCollider());
         }
     }
 
-    IEnumerator DoEnnableCollider()
+    IEnumerator DoEnableCollider()
     {
         yield return new WaitForSeconds(1.1f);
 

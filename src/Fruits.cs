@@ -21,7 +21,7 @@ public class Fruits : MonoBehaviour
 
     private IslandHealthyUI healthyUI;
 
-    private bool eableRandom = true;
+    private bool enableRandom = true;
 
     /// <summary>
     /// The enum order sets the indexes used by the mirrored random pick.
@@ -52,7 +52,7 @@ public class Fruits : MonoBehaviour
     /// </summary>
     public void OnDespawned()
     {
-        eableRandom = true;
+        enableRandom = true;
     }
 
     public static bool randomMark = false;
@@ -63,8 +63,8 @@ public class Fruits : MonoBehaviour
     /// </summary>
     public void setRandomFruitsType()
     {
-        if (!eableRandom) return;
-        eableRandom = false;
+        if (!enableRandom) return;
+        enableRandom = false;
         int random = UnityEngine.Random.Range(0, fruitsTypes.Length);
         if (randomMark) random = fruitsTypes.Length - random - 1;
         randomMark = !randomMark;

@@ -13,7 +13,7 @@ public class IslandHealthyUI : CALVIVO_HealthyUI
 
     public LifeBar bar;
 
-    private int appleNum = 0;
+    private int fruitNum = 0;
 
     public float reduceLifeDuration = 2.0f;
 
@@ -23,24 +23,24 @@ public class IslandHealthyUI : CALVIVO_HealthyUI
         SetFruitNum(0);
     }
 
-    public void StartToRecudeALife()
+    public void StartToReduceALife()
     {
         if (!DebugConfig.DEBUG)
         {
             // After 6 s, one life drains every reduceLifeDuration seconds, except in debug builds.
-            InvokeRepeating("RecudeALife", 6f, reduceLifeDuration);
+            InvokeRepeating("ReduceALife", 6f, reduceLifeDuration);
         }
     }
 
-    void RecudeALife()
+    void ReduceALife()
     {
         GameCommonVar.getCharacterHealth().Damage(1);
     }
 
     public void AddAFruit()
     {
-        appleNum++;
-        SetFruitNum(appleNum);
+        fruitNum++;
+        SetFruitNum(fruitNum);
         GameCommonVar.getCharacterHealth().addALife();
     }
 

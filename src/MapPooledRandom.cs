@@ -89,14 +89,14 @@ public class MapPooledRandom : MonoBehaviour
 
         // On even fragments, enemies are checked from the end of the list, so different enemies
         // tend to come first.
-        bool eventN = (fragmentIndex % 2) == 0;
+        bool evenFragment = (fragmentIndex % 2) == 0;
 
 
         int listCount = mEnemys.Count;
         for (int i = 0; i < listCount; i++)
         {
             GameObject emn = null;
-            if (eventN)
+            if (evenFragment)
             {
                 emn = mEnemys[listCount - i - 1];
             }
@@ -141,7 +141,7 @@ public class MapPooledRandom : MonoBehaviour
                 if (mEnemys.Count > 0)
                 {
                     GameObject emn = mEnemys[mEnemys.Count - 1];
-                    if (eventN) emn = mEnemys[0];
+                    if (evenFragment) emn = mEnemys[0];
                     emn.SetActive(true);
                     Vector3 pos = emn.transform.localPosition;
                     pos.Set(UnityEngine.Random.Range(PADDING, fragmentLenth), emn.transform.localPosition.y,

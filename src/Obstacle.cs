@@ -40,7 +40,7 @@ public class Obstacle : MonoBehaviour
     /// <summary>
     /// Alternate calls mirror the index, as with fruit, so consecutive picks spread over the types.
     /// </summary>
-    public void SetRndomObstacleType()
+    public void SetRandomObstacleType()
     {
         int random = UnityEngine.Random.Range(0, obstacleTypes.Length);
         if (randomMark) random = obstacleTypes.Length - random - 1;

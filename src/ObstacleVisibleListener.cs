@@ -17,7 +17,7 @@ public class ObstacleVisibleListener : IEnableVisibleListener
 		}
 		if (needRandom)
 		{
-			obs.SetRndomObstacleType();
+			obs.SetRandomObstacleType();
 		}else
 		{
 			obs.SetObstacleType(mObstacleType);

@@ -185,7 +185,7 @@ public class ReadyUIManager : MonoBehaviour {
 		CharacterHealth charHealth = GameCommonVar.getCharacterHealth();
 		// The cast assumes the health bar is an IslandHealthyUI; any other type throws.
 		IslandHealthyUI uiHealthy = (IslandHealthyUI) charHealth.healthBar;
-		uiHealthy.StartToRecudeALife();
+		uiHealthy.StartToReduceALife();
 	}
 	
 }

@@ -8,7 +8,7 @@ public class RedBreakAnimation : Platform
     public bool isActive = true;
 
     
-    private Transform s_transform;
+    private Transform brickTransform;
 
     public override void DoAction(RaycastCollider collider, RaycastCharacterController character)
     {
@@ -24,40 +24,40 @@ public class RedBreakAnimation : Platform
 
         MasterAudio.PlaySound("up_brick");
 
-        PathologicalGames.SpawnPool sharedSpwan = PathologicalGames.PoolManager.Pools["SpritPool"];
+        PathologicalGames.SpawnPool sharedSpawn = PathologicalGames.PoolManager.Pools["SpritPool"];
 
-        Transform bxsp = sharedSpwan.Spawn(hitSpwanSpritPrefab);
-        bxsp.position = transform.position;
-        bxsp.GetComponent<BoxSpawn4Children>().doAnimation();
+        Transform boxSpawn = sharedSpawn.Spawn(hitSpwanSpritPrefab);
+        boxSpawn.position = transform.position;
+        boxSpawn.GetComponent<BoxSpawn4Children>().doAnimation();
 
         // Stores the transform before despawning so the delayed spawn still knows where the brick
         // was.
-        s_transform = base.transform;
+        brickTransform = base.transform;
 
         // The brick returns to the pool at once; the prop follows 0.2 seconds later through
         // Invoke.
-        sharedSpwan.Despawn(base.transform);
+        sharedSpawn.Despawn(base.transform);
 
-        //handle rondom thing
-        base.Invoke("handleSpwanRandomProp", .2f);
+        //handle random thing
+        base.Invoke("handleSpawnRandomProp", .2f);
     }
 
-    void handleSpwanRandomProp()
+    void handleSpawnRandomProp()
     { 
-        PathologicalGames.SpawnPool sharedSpwan = PathologicalGames.PoolManager.Pools["SpritPool"];
+        PathologicalGames.SpawnPool sharedSpawn = PathologicalGames.PoolManager.Pools["SpritPool"];
         
-        Transform spwanTran = sharedSpwan.Spawn(randomThingPrefab);
-        spwanTran.position = s_transform.position;
-        spwanTran.parent = s_transform.parent;
+        Transform spawnTran = sharedSpawn.Spawn(randomThingPrefab);
+        spawnTran.position = brickTransform.position;
+        spawnTran.parent = brickTransform.parent;
 
-        tk2dSprite tk2DSprit = spwanTran.gameObject.GetComponent<tk2dSprite>();
+        tk2dSprite tk2DSprit = spawnTran.gameObject.GetComponent<tk2dSprite>();
 
         // The popup type comes from a RandomPopup on the parent, which must be present.
         RandomPopup redBoxRandomPopup = transform.parent.gameObject.GetComponent<RandomPopup>();
         if (redBoxRandomPopup.myPopupType == RandomPopup.popupType.none)
         {
             // no random thing 
-            sharedSpwan.Despawn(spwanTran);
+            sharedSpawn.Despawn(spawnTran);
         }
         else
         {
@@ -73,12 +73,12 @@ public class RedBreakAnimation : Platform
             {
                 int spId = tk2DSprit.GetSpriteIdByName(spritName);
                 tk2DSprit.SetSprite(spId);
-                CollectRandomProp spwanProp = spwanTran.gameObject.GetComponent<CollectRandomProp>();
-                spwanProp.typeSetByCode = redBoxRandomPopup.myPopupType;
+                CollectRandomProp spawnProp = spawnTran.gameObject.GetComponent<CollectRandomProp>();
+                spawnProp.typeSetByCode = redBoxRandomPopup.myPopupType;
             }
         }
 
         // add jump animation
-        spwanTran.gameObject.AddComponent<CoinsJump>();
+        spawnTran.gameObject.AddComponent<CoinsJump>();
     }
 }
