@@ -134,6 +134,6 @@ public class Fruits : MonoBehaviour
         Transform tf = spawnPool.Spawn(flySorce);
         // The fruit's holder is hidden once it is eaten, so the flying score goes beside it.
         tf.parent = transform.parent.parent;
-        tf.transform.position = transform.position;
+        tf.position = transform.position;
     }
 }

@@ -13,15 +13,14 @@ public class MapManager : MonoBehaviour
     {
         int count = offScreenGroup.transform.childCount;
 
-        int selected = UnityEngine.Random.Range(0, count);
-        return selected;
+        return UnityEngine.Random.Range(0, count);
     }
 
     public void MoveMe2OffScreenGroup(Transform hide)
     {
-        UnityEngine.Debug.Log("MoveMe2OffScreenGroup parent:" + hide.transform.parent.gameObject);
+        UnityEngine.Debug.Log("MoveMe2OffScreenGroup parent:" + hide.parent.gameObject);
         hide.parent = offScreenGroup.transform;
-        UnityEngine.Debug.Log("after MoveMe2OffScreenGroup parent:" + hide.transform.parent.gameObject);
+        UnityEngine.Debug.Log("after MoveMe2OffScreenGroup parent:" + hide.parent.gameObject);
     }
 
     public void RandomOneFromOffscreen2InScreen()
@@ -46,7 +45,6 @@ public class MapManager : MonoBehaviour
     {
         // Starts at 0, so pieces at negative x never set the maximum.
         float maxPosition = 0.0f;
-        int length = inScreenGroup.transform.childCount;
         foreach (Transform ctf in inScreenGroup.transform)
         {
             if (ctf.localPosition.x > maxPosition)

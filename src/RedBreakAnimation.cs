@@ -32,14 +32,14 @@ public class RedBreakAnimation : Platform
 
         // Stores the transform before despawning so the delayed spawn still knows where the brick
         // was.
-        brickTransform = base.transform;
+        brickTransform = transform;
 
         // The brick returns to the pool at once; the prop follows 0.2 seconds later through
         // Invoke.
-        sharedSpawn.Despawn(base.transform);
+        sharedSpawn.Despawn(transform);
 
         //handle random thing
-        base.Invoke("handleSpawnRandomProp", .2f);
+        Invoke("handleSpawnRandomProp", .2f);
     }
 
     void handleSpawnRandomProp()
