@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The rules the jobs rest on, and the mistakes the code checks for.</summary>
+/// <summary>The rules the game rests on, and the mistakes the code checks for.</summary>
 public class RuleTests
 {
     [Fact]

@@ -3,8 +3,8 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test for each job of the game, started from the start screen as a player would.</summary>
-public class JobTests
+/// <summary>One test for each part of the game, started from the start screen as a player would.</summary>
+public class PlayTests
 {
     [Fact]
     public void StartScreenReportsAndOpensTheReadyScreen()
